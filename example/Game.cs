@@ -142,6 +142,8 @@ public static class Game
     static void Platformer()
     {
         buttons.Clear();
+        var points = Make("GameMaster").AddComponent<Points>();
+        points.gameObject.tag = "GameMaster";
         var player = Make("Player", y: 1);
         player.tag = "Player";
         player.layer = PlayerLayer;
@@ -173,8 +175,6 @@ public static class Game
         distance.metersTextBest = Label("BestText", hud);
         distance.Player = player;
         distance.speed = controller;
-        var points = Make("GameMaster").AddComponent<Points>();
-        points.gameObject.tag = "GameMaster";
         points.gm = controller;
         points.pointsText = Label("Gyros", hud);
         points.metersText = Label("FinalGyros", end);
