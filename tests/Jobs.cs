@@ -163,10 +163,18 @@ public class Jobs : Play
     {
         Platformer();
         Click("go");
-        Frames(1);
-        var obstacle = Assert.Single(Engine.sceneObjects, o => o.GetComponent<JumpCollider>() != null).transform.position;
-        Assert.True(obstacle.x >= 20 && obstacle.x <= 25 || obstacle.x == 50, $"at {obstacle.x}");
-        Assert.Contains(obstacle.y, new[] { 1.325f, 1.61f, 1.853f, 1.878f, 2.26f });
+        var ahead = new Dictionary<GameObject, Vector3>();
+        RunJumping(() =>
+        {
+            foreach (var o in Engine.sceneObjects.Where(o => o.GetComponent<JumpCollider>() != null && !ahead.ContainsKey(o)).ToList())
+                ahead[o] = new Vector3(o.transform.position.x - At.x, o.transform.position.y);
+            return ahead.Count >= 10;
+        });
+        foreach (var at in ahead.Values)
+        {
+            Assert.True(at.x >= 19.5f && at.x <= 25 || at.x >= 49.5f && at.x <= 50, $"{at.x} ahead");
+            Assert.Contains(at.y, new[] { 1.325f, 1.61f, 1.853f, 1.878f, 2.26f });
+        }
     }
 
     [Fact]
