@@ -15,15 +15,20 @@ public abstract class Play : IDisposable
 {
     readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
+    readonly string saves = Path.GetTempFileName();
 
     protected Play()
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS", Path.GetTempFileName());
+        Environment.SetEnvironmentVariable("PLAYERPREFS", saves);
         meter.Best = 0; // a static of the scripts, so it lives as long as the program does
         Console.SetOut(output);
     }
 
-    public void Dispose() => Console.SetOut(console);
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        File.Delete(saves);
+    }
 
     /// <summary>Starts the game at the menu, with what a player saved before.</summary>
     protected static void Start(params (string key, int value)[] saved)
