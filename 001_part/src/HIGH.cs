@@ -13,6 +13,7 @@ public class HIGH : MonoBehaviour
     void Start()
     {
         text = GetComponent<Text>();
+        p = GameObject.FindGameObjectWithTag("GameMaster").GetComponent<Points>();
         score = 0;
         highscore = PlayerPrefs.GetInt("highscore", highscore);
         text.text = highscore.ToString();
@@ -23,8 +24,8 @@ public class HIGH : MonoBehaviour
     {
         if (p.points > highscore)
         {
-            highscore = score;
-            text.text = string.Empty + score;
+            highscore = p.points;
+            text.text = string.Empty + highscore;
             // Saved immediately so the new value survives a scene reload.
             PlayerPrefs.SetInt("highscore", highscore);
         }
