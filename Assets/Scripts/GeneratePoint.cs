@@ -69,38 +69,38 @@ public class GeneratePoint : MonoBehaviour {
             if (x == 1)
             {
                 // Placed 15 to 30 units ahead of the player at a fixed height of 5.38.
-                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), (float)5.38, 0);
+                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), 5.38f, 0);
                 GameObject clone = Instantiate(spawnObject, spawnPoint, spawnObject.transform.rotation);
                 // Each spawned pickup is removed after 8 seconds.
                 Destroy(clone, 8.0f);
             }
             if (x == 2)
             {
-                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), (float)5.38, 0);
+                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), 5.38f, 0);
                 GameObject clone = Instantiate(spawnObject1, spawnPoint, spawnObject.transform.rotation);
                 Destroy(clone, 8.0f);
             }
             if (x == 3)
             {
-                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), (float)5.38, 0);
+                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), 5.38f, 0);
                 GameObject clone = Instantiate(spawnObject2, spawnPoint, spawnObject.transform.rotation);
                 Destroy(clone, 8.0f);
             }
             if (x == 4)
             {
-                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), (float)5.38, 0);
+                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), 5.38f, 0);
                 GameObject clone = Instantiate(spawnObject3, spawnPoint, spawnObject.transform.rotation);
                 Destroy(clone, 8.0f);
             }
             if (x == 5)
             {
-                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), (float)5.38, 0);
+                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), 5.38f, 0);
                 GameObject clone = Instantiate(spawnObject4, spawnPoint, spawnObject.transform.rotation);
                 Destroy(clone, 8.0f);
             }
             if (x == 6)
             {
-                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), (float)5.38, 0);
+                Vector3 spawnPoint = new Vector3(Random.Range(Player.transform.position.x + 15, Player.transform.position.x + 30), 5.38f, 0);
                 GameObject clone = Instantiate(spawnObject5, spawnPoint, spawnObject.transform.rotation);
                 Destroy(clone, 8.0f);
             }

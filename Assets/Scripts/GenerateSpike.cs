@@ -59,30 +59,30 @@ public class GenerateSpike : MonoBehaviour {
 			time = 1;
 			if (x == 1) {
 				// Obstacles appear 20 to 25 units ahead; each prefab has its own fixed y.
-				Vector3 spawnPoint = new Vector3 (Random.Range (Player.transform.position.x + 20, Player.transform.position.x + 25), (float)1.325, 0);
-				GameObject clone=Instantiate(spawnObject1, spawnPoint, spawnObject1.transform.rotation) as GameObject;
+				Vector3 spawnPoint = new Vector3 (Random.Range (Player.transform.position.x + 20, Player.transform.position.x + 25), 1.325f, 0);
+				GameObject clone=Instantiate(spawnObject1, spawnPoint, spawnObject1.transform.rotation);
                 Destroy(clone, 10.0f);
 			}
 			if (x == 2) {
-				Vector3 spawnPoint = new Vector3 (Random.Range (Player.transform.position.x + 20, Player.transform.position.x + 25), (float)1.61f, 0);
-				GameObject clone=Instantiate (spawnObject2, spawnPoint, spawnObject2.transform.rotation) as GameObject;
+				Vector3 spawnPoint = new Vector3 (Random.Range (Player.transform.position.x + 20, Player.transform.position.x + 25), 1.61f, 0);
+				GameObject clone=Instantiate (spawnObject2, spawnPoint, spawnObject2.transform.rotation);
 				Destroy(clone, 10.0f);
 			}
 			if (x == 3) {
-				Vector3 spawnPoint = new Vector3 (Random.Range (Player.transform.position.x + 20, Player.transform.position.x + 25), (float)1.853f, 0);
-				GameObject clone=Instantiate (spawnObject3, spawnPoint, spawnObject3.transform.rotation) as GameObject;
+				Vector3 spawnPoint = new Vector3 (Random.Range (Player.transform.position.x + 20, Player.transform.position.x + 25), 1.853f, 0);
+				GameObject clone=Instantiate (spawnObject3, spawnPoint, spawnObject3.transform.rotation);
 				Destroy(clone, 10.0f);
 			}
 			if (x == 4) {
-				Vector3 spawnPoint = new Vector3 (Random.Range (Player.transform.position.x + 20, Player.transform.position.x + 25), (float)1.878f, 0);
-				GameObject clone=Instantiate (spawnObject4, spawnPoint, spawnObject4.transform.rotation) as GameObject;
+				Vector3 spawnPoint = new Vector3 (Random.Range (Player.transform.position.x + 20, Player.transform.position.x + 25), 1.878f, 0);
+				GameObject clone=Instantiate (spawnObject4, spawnPoint, spawnObject4.transform.rotation);
 				Destroy(clone, 10.0f);
 			}
 			if (x == 5) {
 				// The fifth obstacle appears a fixed 50 units ahead and lives 15 seconds instead
 				// of 10. Setting mrs makes the next wait longer.
-				Vector3 spawnPoint = new Vector3 (Player.transform.position.x+50, (float)2.26f, 0);
-				GameObject clone=Instantiate (spawnObject5, spawnPoint, spawnObject5.transform.rotation) as GameObject;
+				Vector3 spawnPoint = new Vector3 (Player.transform.position.x+50, 2.26f, 0);
+				GameObject clone=Instantiate (spawnObject5, spawnPoint, spawnObject5.transform.rotation);
 				Destroy(clone, 15.0f);
 				mrs = 1;
 			}

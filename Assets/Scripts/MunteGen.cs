@@ -39,7 +39,7 @@ public class MunteGen : MonoBehaviour
         // Each piece goes 13 units right of the previous one, so the first lands at 13.77 + 13 =
         // 26.77.
         x1 = x1 + 13;
-        Vector3 spawnPoint = new Vector3(x1, (float)3.19, 0);
+        Vector3 spawnPoint = new Vector3(x1, 3.19f, 0);
         var groundClone = Instantiate(Munte, spawnPoint, Quaternion.identity);
         // Find returns null if "Back elem" is absent, and this line then throws.
         groundClone.transform.parent = back.transform;

@@ -92,7 +92,7 @@ public class PlayerController : MonoBehaviour
 		// Distance counts from the start x in either direction: 10 units at multiplier 4.5 reads
 		// as 45.
 		curpos = Player.transform.position.x - beginpos;
-		distance = (int)Mathf.Abs(Mathf.RoundToInt(curpos * multiplier)); // convert a position to score
+		distance = Mathf.Abs(Mathf.RoundToInt(curpos * multiplier)); // convert a position to score
         // Each band fires once, because t must match and then advances. The first band fires on
         // the first frame. If distance jumps past a whole band in one frame, t stops and no later
         // band fires.

@@ -119,7 +119,7 @@ public class Teren : MonoBehaviour
 
                 Vector3 playerPos12 = Player.transform.position;
                 Vector3 spawnPos12 = new Vector3((playerPos12.x + 26f), 3.88f, 0);
-                GameObject Obstacol12 = Instantiate(Snowman, spawnPos12, Quaternion.identity) as GameObject;
+                GameObject Obstacol12 = Instantiate(Snowman, spawnPos12, Quaternion.identity);
                 Obstacol12.transform.parent = fundal.transform;
                 Destroy(Obstacol12, 8);
             }
@@ -128,7 +128,7 @@ public class Teren : MonoBehaviour
 
                 Vector3 playerPos12 = Player.transform.position;
                 Vector3 spawnPos12 = new Vector3((playerPos12.x + 26f), 3.28f, 0);
-                GameObject Obstacol12 = Instantiate(Brad, spawnPos12, Quaternion.identity) as GameObject;
+                GameObject Obstacol12 = Instantiate(Brad, spawnPos12, Quaternion.identity);
                 Obstacol12.transform.parent = fundal.transform;
                 Destroy(Obstacol12, 8);
             }
@@ -136,7 +136,7 @@ public class Teren : MonoBehaviour
             {
                 Vector3 playerPos2 = Player.transform.position;
                 Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 3.08f, 0);
-                GameObject Obstacol2 = Instantiate(Remy1, spawnPos2, Quaternion.identity) as GameObject;
+                GameObject Obstacol2 = Instantiate(Remy1, spawnPos2, Quaternion.identity);
                 Obstacol2.transform.parent = fundal.transform;
                 Destroy(Obstacol2, 8);
 
@@ -145,7 +145,7 @@ public class Teren : MonoBehaviour
             {
                 Vector3 playerPos2 = Player.transform.position;
                 Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 3.71f, 0);
-                GameObject Obstacol2 = Instantiate(Remy2, spawnPos2, Quaternion.identity) as GameObject;
+                GameObject Obstacol2 = Instantiate(Remy2, spawnPos2, Quaternion.identity);
                 Obstacol2.transform.parent = fundal.transform;
                 Destroy(Obstacol2, 8);
 
@@ -155,7 +155,7 @@ public class Teren : MonoBehaviour
 
                 Vector3 playerPos2 = Player.transform.position;
                 Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 2.42f, 0);
-                GameObject Obstacol2 = Instantiate(Brad, spawnPos2, Quaternion.identity) as GameObject;
+                GameObject Obstacol2 = Instantiate(Brad, spawnPos2, Quaternion.identity);
                 Obstacol2.transform.parent = fundal.transform;
                 Destroy(Obstacol2, 8);
 
@@ -165,7 +165,7 @@ public class Teren : MonoBehaviour
 
                 Vector3 playerPos2 = Player.transform.position;
                 Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 5.82f, 0);
-                GameObject Obstacol2 = Instantiate(AmSpirit, spawnPos2, Quaternion.identity) as GameObject;
+                GameObject Obstacol2 = Instantiate(AmSpirit, spawnPos2, Quaternion.identity);
                 Obstacol2.transform.parent = fundal.transform;
                 Destroy(Obstacol2, 8);
             }
@@ -174,7 +174,7 @@ public class Teren : MonoBehaviour
 
                 Vector3 playerPos2 = Player.transform.position;
                 Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), -0.37f, 0);
-                GameObject Obstacol2 = Instantiate(Big, spawnPos2, Quaternion.identity) as GameObject;
+                GameObject Obstacol2 = Instantiate(Big, spawnPos2, Quaternion.identity);
                 Obstacol2.transform.parent = fundal.transform;
                 Destroy(Obstacol2, 8);
             }
@@ -184,7 +184,7 @@ public class Teren : MonoBehaviour
 
                 Vector3 playerPos2 = Player.transform.position;
                 Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 3.72f, 0);
-                GameObject Obstacol2 = Instantiate(BigSpartan, spawnPos2, Quaternion.identity) as GameObject;
+                GameObject Obstacol2 = Instantiate(BigSpartan, spawnPos2, Quaternion.identity);
                 Obstacol2.transform.parent = fundal.transform;
                 Destroy(Obstacol2, 8);
             }
@@ -194,7 +194,7 @@ public class Teren : MonoBehaviour
                 Vector3 playerPos2 = Player.transform.position;
                 // The banner spawns 4 units further ahead than the other obstacles.
                 Vector3 spawnPos2 = new Vector3((playerPos2.x + 30f), -0.43f, 0);
-                GameObject Obstacol2 = Instantiate(Banner, spawnPos2, Quaternion.identity) as GameObject;
+                GameObject Obstacol2 = Instantiate(Banner, spawnPos2, Quaternion.identity);
                 Obstacol2.transform.parent = fundal.transform;
                 // Reset to 0 and incremented below to 1, so the next two tiles get no obstacles.
                 secure = 0;
@@ -207,15 +207,15 @@ public class Teren : MonoBehaviour
         // apart.
         x1 += 17.915f;
         Vector3 spawnPos = new Vector3(x1, yMin, 0);
-        GameObject pamant = Instantiate(Terenprefab, spawnPos, Quaternion.identity) as GameObject;
+        GameObject pamant = Instantiate(Terenprefab, spawnPos, Quaternion.identity);
         pamant.transform.parent = fundal.transform;
        
         Vector3 spawnPosI = new Vector3(x1, yMin + 6, 0);
-        GameObject Vid = Instantiate(Sky, spawnPosI, Quaternion.identity) as GameObject;
+        GameObject Vid = Instantiate(Sky, spawnPosI, Quaternion.identity);
         Vid.transform.parent = fundal.transform;
 
         Vector3 spawnPos5 = new Vector3(x1, 3.26f);
-        GameObject Obstacol5 = Instantiate(Munte, spawnPos5, Quaternion.identity) as GameObject;
+        GameObject Obstacol5 = Instantiate(Munte, spawnPos5, Quaternion.identity);
         Obstacol5.transform.parent = fundal.transform;
         l++;
 

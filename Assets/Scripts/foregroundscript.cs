@@ -69,10 +69,10 @@ public class foregroundscript : MonoBehaviour {
 			// FixedUpdate measure from this piece from now on.
 			x1 = pozx + 17.9f;
 			Vector3 munteloc = new Vector3 (x1, 3.26f, 0f);
-			munte = (GameObject)Instantiate (Munte, munteloc, Quaternion.identity);
+			munte = Instantiate (Munte, munteloc, Quaternion.identity);
 			munte.transform.parent = backgroundz.transform;
 			Vector3 skyloc = new Vector3 (x1, 5.09f, 0f);
-			sky = (GameObject)Instantiate (Sky, skyloc, Quaternion.identity);
+			sky = Instantiate (Sky, skyloc, Quaternion.identity);
 			sky.transform.parent = sky1.transform;
 
 			ok = 0;
