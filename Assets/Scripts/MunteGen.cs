@@ -40,20 +40,20 @@ public class MunteGen : MonoBehaviour
         // 26.77.
         x1 = x1 + 13;
         Vector3 spawnPoint = new Vector3(x1, 3.19f, 0);
-        var groundClone = Instantiate(Munte, spawnPoint, Quaternion.identity);
+        var clone = Instantiate(Munte, spawnPoint, Quaternion.identity);
         // Find returns null if "Back elem" is absent, and this line then throws.
-        groundClone.transform.parent = back.transform;
+        clone.transform.parent = back.transform;
         l = l + 1;
         // l is raised before the checks, so spawns 1 to 20 live 9 seconds and later ones live 11.
         if (l < 22) {
-            Destroy(groundClone, 9.0f);
+            Destroy(clone, 9.0f);
         }
         if (l >=22 && l <=30) {
-            Destroy(groundClone, 11.0f);
+            Destroy(clone, 11.0f);
         }
         if (l >= 30)
         {
-            Destroy(groundClone, 11.0f);
+            Destroy(clone, 11.0f);
         }
     }
     public void SetRandomTime()

@@ -66,10 +66,9 @@ public class Teren : MonoBehaviour
 
     private void Verif()
     {
-        Vector3 loc = Player.transform.position;
         // The window is 3 units wide and moves 17.915 per spawn, so it fires once per tile width
         // of travel: first at 17 to 20, then 34.915 to 37.915.
-        if (loc.x > y1 && Player.transform.position.x <= y2)
+        if (Player.transform.position.x > y1 && Player.transform.position.x <= y2)
         {
             Spawn();
             SetRandomTime();
@@ -117,88 +116,79 @@ public class Teren : MonoBehaviour
             if (k == 2)
             {
 
-                Vector3 playerPos12 = Player.transform.position;
-                Vector3 spawnPos12 = new Vector3((playerPos12.x + 26f), 3.88f, 0);
-                GameObject Obstacol12 = Instantiate(Snowman, spawnPos12, Quaternion.identity);
-                Obstacol12.transform.parent = fundal.transform;
-                Destroy(Obstacol12, 8);
+                Vector3 obstacolPos = new Vector3(Player.transform.position.x + 26f, 3.88f, 0);
+                GameObject Obstacol = Instantiate(Snowman, obstacolPos, Quaternion.identity);
+                Obstacol.transform.parent = fundal.transform;
+                Destroy(Obstacol, 8);
             }
             if (k == 3)
             {
 
-                Vector3 playerPos12 = Player.transform.position;
-                Vector3 spawnPos12 = new Vector3((playerPos12.x + 26f), 3.28f, 0);
-                GameObject Obstacol12 = Instantiate(Brad, spawnPos12, Quaternion.identity);
-                Obstacol12.transform.parent = fundal.transform;
-                Destroy(Obstacol12, 8);
+                Vector3 obstacolPos = new Vector3(Player.transform.position.x + 26f, 3.28f, 0);
+                GameObject Obstacol = Instantiate(Brad, obstacolPos, Quaternion.identity);
+                Obstacol.transform.parent = fundal.transform;
+                Destroy(Obstacol, 8);
             }
             if (k == 4)
             {
-                Vector3 playerPos2 = Player.transform.position;
-                Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 3.08f, 0);
-                GameObject Obstacol2 = Instantiate(Remy1, spawnPos2, Quaternion.identity);
-                Obstacol2.transform.parent = fundal.transform;
-                Destroy(Obstacol2, 8);
+                Vector3 obstacolPos = new Vector3(Player.transform.position.x + 26f, 3.08f, 0);
+                GameObject Obstacol = Instantiate(Remy1, obstacolPos, Quaternion.identity);
+                Obstacol.transform.parent = fundal.transform;
+                Destroy(Obstacol, 8);
 
             }
             if (k == 5)
             {
-                Vector3 playerPos2 = Player.transform.position;
-                Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 3.71f, 0);
-                GameObject Obstacol2 = Instantiate(Remy2, spawnPos2, Quaternion.identity);
-                Obstacol2.transform.parent = fundal.transform;
-                Destroy(Obstacol2, 8);
+                Vector3 obstacolPos = new Vector3(Player.transform.position.x + 26f, 3.71f, 0);
+                GameObject Obstacol = Instantiate(Remy2, obstacolPos, Quaternion.identity);
+                Obstacol.transform.parent = fundal.transform;
+                Destroy(Obstacol, 8);
 
             }
             if (k == 6)
             {
 
-                Vector3 playerPos2 = Player.transform.position;
-                Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 2.42f, 0);
-                GameObject Obstacol2 = Instantiate(Brad, spawnPos2, Quaternion.identity);
-                Obstacol2.transform.parent = fundal.transform;
-                Destroy(Obstacol2, 8);
+                Vector3 obstacolPos = new Vector3(Player.transform.position.x + 26f, 2.42f, 0);
+                GameObject Obstacol = Instantiate(Brad, obstacolPos, Quaternion.identity);
+                Obstacol.transform.parent = fundal.transform;
+                Destroy(Obstacol, 8);
 
             }
             if (k == 7)
             {
 
-                Vector3 playerPos2 = Player.transform.position;
-                Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 5.82f, 0);
-                GameObject Obstacol2 = Instantiate(AmSpirit, spawnPos2, Quaternion.identity);
-                Obstacol2.transform.parent = fundal.transform;
-                Destroy(Obstacol2, 8);
+                Vector3 obstacolPos = new Vector3(Player.transform.position.x + 26f, 5.82f, 0);
+                GameObject Obstacol = Instantiate(AmSpirit, obstacolPos, Quaternion.identity);
+                Obstacol.transform.parent = fundal.transform;
+                Destroy(Obstacol, 8);
             }
             if (k == 8)
             {
 
-                Vector3 playerPos2 = Player.transform.position;
-                Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), -0.37f, 0);
-                GameObject Obstacol2 = Instantiate(Big, spawnPos2, Quaternion.identity);
-                Obstacol2.transform.parent = fundal.transform;
-                Destroy(Obstacol2, 8);
+                Vector3 obstacolPos = new Vector3(Player.transform.position.x + 26f, -0.37f, 0);
+                GameObject Obstacol = Instantiate(Big, obstacolPos, Quaternion.identity);
+                Obstacol.transform.parent = fundal.transform;
+                Destroy(Obstacol, 8);
             }
 
             if (k == 9)
             {
 
-                Vector3 playerPos2 = Player.transform.position;
-                Vector3 spawnPos2 = new Vector3((playerPos2.x + 26f), 3.72f, 0);
-                GameObject Obstacol2 = Instantiate(BigSpartan, spawnPos2, Quaternion.identity);
-                Obstacol2.transform.parent = fundal.transform;
-                Destroy(Obstacol2, 8);
+                Vector3 obstacolPos = new Vector3(Player.transform.position.x + 26f, 3.72f, 0);
+                GameObject Obstacol = Instantiate(BigSpartan, obstacolPos, Quaternion.identity);
+                Obstacol.transform.parent = fundal.transform;
+                Destroy(Obstacol, 8);
             }
             if (k == 10)
             {
 
-                Vector3 playerPos2 = Player.transform.position;
                 // The banner spawns 4 units further ahead than the other obstacles.
-                Vector3 spawnPos2 = new Vector3((playerPos2.x + 30f), -0.43f, 0);
-                GameObject Obstacol2 = Instantiate(Banner, spawnPos2, Quaternion.identity);
-                Obstacol2.transform.parent = fundal.transform;
+                Vector3 obstacolPos = new Vector3(Player.transform.position.x + 30f, -0.43f, 0);
+                GameObject Obstacol = Instantiate(Banner, obstacolPos, Quaternion.identity);
+                Obstacol.transform.parent = fundal.transform;
                 // Reset to 0 and incremented below to 1, so the next two tiles get no obstacles.
                 secure = 0;
-                Destroy(Obstacol2, 8);
+                Destroy(Obstacol, 8);
             }
         }
         
@@ -210,13 +200,13 @@ public class Teren : MonoBehaviour
         GameObject pamant = Instantiate(Terenprefab, spawnPos, Quaternion.identity);
         pamant.transform.parent = fundal.transform;
        
-        Vector3 spawnPosI = new Vector3(x1, yMin + 6, 0);
-        GameObject Vid = Instantiate(Sky, spawnPosI, Quaternion.identity);
+        Vector3 vidPos = new Vector3(x1, yMin + 6, 0);
+        GameObject Vid = Instantiate(Sky, vidPos, Quaternion.identity);
         Vid.transform.parent = fundal.transform;
 
-        Vector3 spawnPos5 = new Vector3(x1, 3.26f);
-        GameObject Obstacol5 = Instantiate(Munte, spawnPos5, Quaternion.identity);
-        Obstacol5.transform.parent = fundal.transform;
+        Vector3 muntePos = new Vector3(x1, 3.26f);
+        GameObject munte = Instantiate(Munte, muntePos, Quaternion.identity);
+        munte.transform.parent = fundal.transform;
         l++;
 
         
@@ -226,20 +216,20 @@ public class Teren : MonoBehaviour
         {
             Destroy(pamant, 9);
             Destroy(Vid, 9);
-            Destroy(Obstacol5, 9);
+            Destroy(munte, 9);
         }
         if (p.speed > 8 && p.speed < 11)
         {
             Destroy(pamant, 7);
             Destroy(Vid, 7);
-            Destroy(Obstacol5, 7);
+            Destroy(munte, 7);
         }
         if (p.speed >= 10.5)
         {
 
             Destroy(pamant, 5);
             Destroy(Vid, 5);
-            Destroy(Obstacol5, 5);
+            Destroy(munte, 5);
         }
 
 

@@ -21,7 +21,6 @@ public class foregroundscript : MonoBehaviour {
     public Parallaxing prale;
 	void Start () {
 		// "munte1" - obiectul care servieste drept referinta pentru pozitie
-		GameObject backgroundz = GameObject.Find("MUnt");
 		pozx = munte1.transform.position.x - 17.9f;
 		ok = 1;
 		y1 = 23f;
@@ -30,10 +29,9 @@ public class foregroundscript : MonoBehaviour {
 	}
 	void Verif (){
 		// Verificare pozitii cu coordonatele "y1" si "y2"
-		Vector3 theScale = Player.transform.position;
 		// A piece is spawned only while the player's x lies in (y1, y2]. SetRandomTime then moves
 		// that window ahead, so each window spawns once.
-		if (theScale.x > y1) {
+		if (Player.transform.position.x > y1) {
 			if (Player.transform.position.x <= y2) {
 				Spawn ();
 				SetRandomTime ();
