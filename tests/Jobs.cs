@@ -5,11 +5,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of ../shared/jobs.md, played through the host's scenes and buttons.</summary>
+/// <summary>One test a job of the game, played through the host's scenes and buttons.</summary>
 public class Jobs : Play
 {
     [Fact]
-    public void J1_MenuShowsTheGyrosTotalTheSavedSoundAndFillsTheRing()
+    public void MenuShowsTheGyrosTotalTheSavedSoundAndFillsTheRing()
     {
         Start(("highscore", 7), ("isMute", 0));
         Frames(130);
@@ -21,7 +21,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J2_PlayShowsTheLoadingCanvasThenLoadsThePlatformer()
+    public void PlayShowsTheLoadingCanvasThenLoadsThePlatformer()
     {
         Start();
         Click("play");
@@ -31,7 +31,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J3_QuitFromTheMenuLogsExitAndQuits()
+    public void QuitFromTheMenuLogsExitAndQuits()
     {
         Start();
         Click("quit");
@@ -40,7 +40,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J4_ResetZeroesProgressAndTurnsSoundOnGyrosReloadsTheTotal()
+    public void ResetZeroesProgressAndTurnsSoundOnGyrosReloadsTheTotal()
     {
         Start(("highscore", 9), ("Best", 50), ("anterior", 40), ("var1", 3), ("l1", 4), ("l2", 4), ("isMute", 0));
         Click("reset");
@@ -56,7 +56,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J5_SoundTogglesInBothScenesThroughOneKey()
+    public void SoundTogglesInBothScenesThroughOneKey()
     {
         Start();
         Click("sound");
@@ -71,7 +71,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J6_GoRunsThePlayerHidesTheStartCanvasAndStartsEverySpawner()
+    public void GoRunsThePlayerHidesTheStartCanvasAndStartsEverySpawner()
     {
         Platformer();
         var start = GameObject.Find("StartCanvas");
@@ -92,7 +92,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J7_JumpLeavesTheGroundWithTheJumpSound()
+    public void JumpLeavesTheGroundWithTheJumpSound()
     {
         Platformer();
         Frames(2);
@@ -103,7 +103,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J8_SpeedRisesAtTheSetDistances()
+    public void SpeedRisesAtTheSetDistances()
     {
         Platformer();
         Assert.Equal(5.125f, Player.speed);
@@ -113,7 +113,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J9_DistanceAndBestShowAndBestIsSavedWhenPassed()
+    public void DistanceAndBestShowAndBestIsSavedWhenPassed()
     {
         Platformer(("Best", 10));
         Click("go");
@@ -128,7 +128,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J10_GyrosSpawnAheadAreCollectedAndAddedOnceWhenTheRunStops()
+    public void GyrosSpawnAheadAreCollectedAndAddedOnceWhenTheRunStops()
     {
         Platformer();
         Click("go");
@@ -159,7 +159,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J11_ObstaclesSpawnAhead()
+    public void ObstaclesSpawnAhead()
     {
         Platformer();
         Click("go");
@@ -178,7 +178,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J12_TheWorldBuildsAheadAndTheCameraLeads()
+    public void TheWorldBuildsAheadAndTheCameraLeads()
     {
         Platformer();
         Frames(330);
@@ -198,7 +198,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J13_CrashBouncesStopsTheRunAndTheEndCanvasShowsOnComingDown()
+    public void CrashBouncesStopsTheRunAndTheEndCanvasShowsOnComingDown()
     {
         Platformer();
         Click("go");
@@ -215,7 +215,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J14_EndCanvasRestartsGoesToTheMenuAndQuits()
+    public void EndCanvasRestartsGoesToTheMenuAndQuits()
     {
         Platformer();
         Click("go");
@@ -238,7 +238,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J15_PauseFreezesTheRunUntilResumeAndOffersMenuAndQuit()
+    public void PauseFreezesTheRunUntilResumeAndOffersMenuAndQuit()
     {
         Platformer();
         Click("go");
@@ -266,7 +266,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J16_TheStartHintGivesWayToTheJumpHintWhichJumpHides()
+    public void TheStartHintGivesWayToTheJumpHintWhichJumpHides()
     {
         Platformer();
         Assert.True(Shown("StartHint") && !Shown("JumpHint"));
